@@ -1,0 +1,10 @@
+namespace Classes {
+	/// <summary>
+	/// Kinds of wave an attack can carry.
+	/// </summary>
+	public enum WaveType {
+		ENERGY,
+		PHYSICAL,
+		MUSIC
+	}
+}

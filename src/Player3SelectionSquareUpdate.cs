@@ -1,0 +1,299 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Classes;
+
+/// <summary>
+/// Gamepad version of the cursor with player index 2: joystick 1 button 0 joins and picks, button 1
+/// backs out, axes "Hor_P2" and "Ver_P2" move.
+/// </summary>
+public class Player3SelectionSquareUpdate : MonoBehaviour
+{
+
+    private int selection = 0;
+    private int number = 2;
+    private bool isActivated = false;
+    private GameObject selectorFrame;
+    private GameObject clone;
+    public Text feedbackText;
+    private Color originalJoinColor;
+    private string originalJoinText;
+    private bool hasSelected = false;
+    /// <summary>
+    /// Time of the last accepted stick move, used to rate-limit held axes.
+    /// </summary>
+    private float lastTimeInputCheck;
+    /// <summary>
+    /// With 0.1 s between steps, a stick held for one second moves the cursor about ten slots.
+    /// </summary>
+    private float inputDelay = 0.1f;
+
+    private AudioSource _sounds;
+    public AudioClip selectSound;
+    public AudioClip confirmSound;
+    public AudioClip backSound;
+
+    void Start()
+    {
+        // Starts the timer at scene start so the first move waits out the delay.
+        lastTimeInputCheck = Time.time;
+        _sounds = gameObject.AddComponent<AudioSource>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (!isActivated) //if the player didn't already joined the game.
+        {
+            if (Input.GetKeyDown(KeyCode.Joystick1Button0))
+            {
+                isActivated = true;
+                GameManager.activePlayers++;
+                Color c = GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color;
+                // Finds the first free slot on join; with all six taken it runs past 5 and Find
+                // gets a missing name.
+                while (c.a != 0) //ignore all the positions that are not empty for this instance.
+                {
+                    selection++;
+                    c = GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color;
+                }
+
+                joinFeedback();
+            }
+        }
+        else
+        {
+            selectionUpdate();
+        }
+
+    }
+
+
+    void selectionUpdate()
+    {
+        //This if is here to exit the selection and re-join the game (Option 1 from the selection screen)
+        if (Input.GetKeyDown(KeyCode.Joystick1Button1) && isActivated == true && hasSelected == false)
+        {
+            deactivate();
+        }
+
+        //The else-if is to deselect the character (option 2 of the selection screen)
+        else if (Input.GetKeyDown(KeyCode.Joystick1Button1) && isActivated == true && hasSelected == true)
+        {
+            deselectCharacter();
+        }
+        else if (Input.GetKeyDown(KeyCode.Joystick1Button0) && isActivated == true && hasSelected == false)
+        {
+            selectCharacter();
+            // Set after the pick so the same frame can't also move.
+            hasSelected = true;
+        }
+        else if (isActivated == true && hasSelected == false)
+        {
+            int x = 0;
+            int y = 0;
+  
+            // GetAxisRaw is polled every frame, not on press, so only the time check stops a held
+            // stick from moving each frame.
+            if (Input.GetAxisRaw("Hor_P2") == -1 && Time.time - lastTimeInputCheck > inputDelay)
+            {
+                y = -1;
+                // Each accepted direction resets the timer, so later checks in this same frame
+                // fail and at most one direction is taken.
+                lastTimeInputCheck = Time.time;
+            }
+
+            if (Input.GetAxisRaw("Hor_P2") == 1 && Time.time - lastTimeInputCheck > inputDelay)
+            {
+                y = 1;
+                lastTimeInputCheck = Time.time;
+            }
+
+            // Vertical axis at +1 sets x, which drives nextV.
+            if (Input.GetAxisRaw("Ver_P2") == 1 && Time.time - lastTimeInputCheck > inputDelay)
+            {
+                x = 1;
+                lastTimeInputCheck = Time.time;
+            }
+
+            if (Input.GetAxisRaw("Ver_P2") == -1 && Time.time - lastTimeInputCheck > inputDelay)
+            {
+                x = -1;
+                lastTimeInputCheck = Time.time;
+            }
+
+
+            if (x != 0)
+            {
+                // Clears the current slot before the search so it does not count as taken.
+                GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
+                Color c;
+                // Searches until a free slot turns up; it never ends when none is free.
+                do
+                {
+                    selection = nextV(selection, x);
+
+
+                    c = GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color;
+                }
+                while (c.a != 0); //check for vacancy
+                _sounds.PlayOneShot(selectSound);
+                GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color = GameManager.playerColors[number];
+                
+            }
+
+            if (y != 0)
+            {
+                GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
+                Color c;
+                do
+                {
+                    selection = nextH(selection, y);
+                    c = GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color;
+                }
+                while (c.a != 0);
+                _sounds.PlayOneShot(selectSound);
+                GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color = GameManager.playerColors[number];
+            }
+        }
+    }
+
+        void selectCharacter()
+    {
+       
+        Character ch = null;
+        // Slot 5 or an unknown index leaves ch null, which is still passed on and read for its
+        // name.
+        switch (selection) //set all the current player vars for this instance
+        {
+            case 0:
+                ch = new Goku();
+                break;
+            case 1:
+                ch = new Tesla();
+                break;
+            case 2:
+                ch = new Mercalli();
+                break;
+            case 3:
+                ch = new Kelly();
+                break;
+            case 4:
+                ch = new Deadmau5();
+                break;
+            case 5:
+                ch = null;
+                break;
+            default:
+                break;
+        }
+
+
+        GameManager.addCharacter(number, ch);
+        selectedFeedback(ch);
+        _sounds.PlayOneShot(confirmSound);
+
+    }
+
+
+    void deselectCharacter()
+    {
+        // Drops the pick but keeps the player joined.
+        GameManager.removePlayer(number);
+        hasSelected = false;
+        _sounds.PlayOneShot(backSound);
+        feedbackText.text = "Player 3\njoins!" + "\n\nPress \"A\" again\nto choose!";
+    
+
+    }
+
+    void joinFeedback() //shows that the player joined the game.
+    {
+
+        // Stored so deactivate can restore the idle text and colour.
+        originalJoinColor = feedbackText.color;
+        originalJoinText = feedbackText.text;
+        feedbackText.color = GameManager.playerColors[number];
+        feedbackText.text = "Player 3\njoins!" + "\n\nPress \"A\" again\nto choose!";
+        GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color = GameManager.playerColors[number];
+        _sounds.PlayOneShot(confirmSound);
+
+
+    }
+    void selectedFeedback(Character ch) //shows the character that the player has selected in the selection screen
+    {
+        feedbackText.text = "Player 3\npicks:\n" + ch.name + "\n\n(\"B\" \nto cancel)";
+        GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color = GameManager.playerColors[number];
+
+    }
+    //methods to calculate next character position on the grid
+    int nextV(int current, int sense)
+    {
+        // Toggles between paired slots; sense is not used.
+        if (current % 2 == 0)
+        {
+
+            return current + 1;
+
+        }
+        return current - 1;
+    }
+
+    /// <summary>
+    /// Two-slot steps with wrap, for example 1 goes up to 3 and 1 goes down to 5.
+    /// </summary>
+    int nextH(int current, int sense)
+    {
+        if (sense > 0) //going up
+        {
+            switch (current)
+            {
+                case 0:
+                    return 2;
+                case 1:
+                    return 3;
+                case 2:
+                    return 4;
+                case 3:
+                    return 5;
+                case 4:
+                    return 0;
+                case 5:
+                    return 1;
+                default:
+                    return 0;
+            }
+        }
+        switch (current)
+        {
+            case 0:
+                return 4;
+            case 1:
+                return 5;
+            case 2:
+                return 0;
+            case 3:
+                return 1;
+            case 4:
+                return 2;
+            case 5:
+                return 3;
+            default:
+                break;
+        }
+        return 0;
+
+
+    }
+    void deactivate() //exits the selection and cancels the joining. does the opposite of joinFeedback()
+    {
+        feedbackText.color = originalJoinColor;
+        feedbackText.text = originalJoinText;
+        isActivated = false;
+        GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
+        // Pairs with the increment on join.
+        GameManager.activePlayers--;
+        _sounds.PlayOneShot(backSound);
+
+    }
+
+}
