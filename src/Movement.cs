@@ -75,6 +75,9 @@ public class Movement : MonoBehaviour
 	void Update()
 	{
 		if (_meData.enabled) {
+			// After an attack, the ray is removed at 2 s, measured from lockMove.
+			if (Time.time - time >= 2f)
+				GetComponent<AttackAlt>().destroyRay();
 			if (!locked) {
 				// The input axes use the index from AttackAlt, not this component's own indexOfMe.
 				float vertMovement = Input.GetAxis ("Ver_P" + GetComponent<AttackAlt>().indexOfMe);
@@ -105,12 +108,9 @@ public class Movement : MonoBehaviour
 				}
 			} else {
 				float currentTimestamp = Time.time;
-				// After an attack, movement unlocks at 0.7 s and the ray is removed at 2 s,
-				// measured from lockMove.
+				// After an attack, movement unlocks at 0.7 s, measured from lockMove.
 				if (currentTimestamp - time >= 0.7f) {
 					locked = false;
-				} if (currentTimestamp - time >= 2f) {
-					GetComponent<AttackAlt>().destroyRay();
 				}
 			}
 		}

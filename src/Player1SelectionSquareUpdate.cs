@@ -90,7 +90,8 @@ public class Player1SelectionSquareUpdate : MonoBehaviour {
         {
             selectCharacter();
             // Set after selectCharacter so the same Q press can't also move the cursor this frame.
-            hasSelected = true;
+            // Slot 5 holds no fighter, so the player stays unpicked there.
+            hasSelected = GameManager.getPlayer(number) != null;
         }
         else if (isActivated == true && hasSelected == false)
         {
@@ -187,7 +188,8 @@ public class Player1SelectionSquareUpdate : MonoBehaviour {
         }
       
 
-        // A null ch still reaches the game manager, and selectedFeedback then reads ch.name.
+        if (ch == null)
+            return;
         GameManager.addCharacter(number, ch);
         selectedFeedback(ch);
         _sounds.PlayOneShot(confirmSound);

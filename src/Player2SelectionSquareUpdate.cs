@@ -76,7 +76,8 @@ public class Player2SelectionSquareUpdate : MonoBehaviour
         {
             selectCharacter();
             // Set after the pick so this press does not also move the cursor.
-            hasSelected = true;
+            // Slot 5 holds no fighter, so the player stays unpicked there.
+            hasSelected = GameManager.getPlayer(number) != null;
         }
         else if (isActivated == true && hasSelected == false)
         {
@@ -145,8 +146,7 @@ public class Player2SelectionSquareUpdate : MonoBehaviour
 
         Character ch = null;
         Debug.Log(selection); //debug log
-        // Slot 5 and unknown indexes give a null fighter, which is still passed on and read for
-        // its name.
+        // Slot 5 and unknown indexes give a null fighter, which picks nothing.
         switch (selection) //set all the current player vars for this instance
         {
             case 0:
@@ -172,6 +172,8 @@ public class Player2SelectionSquareUpdate : MonoBehaviour
         }
 
 
+        if (ch == null)
+            return;
         GameManager.addCharacter(number, ch);
         selectedFeedback(ch);
         _sounds.PlayOneShot(confirmSound);

@@ -85,7 +85,8 @@ public class Player3SelectionSquareUpdate : MonoBehaviour
         {
             selectCharacter();
             // Set after the pick so the same frame can't also move.
-            hasSelected = true;
+            // Slot 5 holds no fighter, so the player stays unpicked there.
+            hasSelected = GameManager.getPlayer(number) != null;
         }
         else if (isActivated == true && hasSelected == false)
         {
@@ -161,8 +162,7 @@ public class Player3SelectionSquareUpdate : MonoBehaviour
     {
        
         Character ch = null;
-        // Slot 5 or an unknown index leaves ch null, which is still passed on and read for its
-        // name.
+        // Slot 5 or an unknown index leaves ch null, which picks nothing.
         switch (selection) //set all the current player vars for this instance
         {
             case 0:
@@ -188,6 +188,8 @@ public class Player3SelectionSquareUpdate : MonoBehaviour
         }
 
 
+        if (ch == null)
+            return;
         GameManager.addCharacter(number, ch);
         selectedFeedback(ch);
         _sounds.PlayOneShot(confirmSound);

@@ -80,7 +80,8 @@ public class Player4SelectionSquareUpdate : MonoBehaviour
         {
             selectCharacter();
             // Set after the pick so this frame can't also move the cursor.
-            hasSelected = true;
+            // Slot 5 holds no fighter, so the player stays unpicked there.
+            hasSelected = GameManager.getPlayer(number) != null;
         }
         else if (isActivated == true && hasSelected == false)
         {
@@ -155,7 +156,7 @@ public class Player4SelectionSquareUpdate : MonoBehaviour
     {
 
         Character ch = null;
-        // Slot 5 or an unknown index gives a null ch, which is still read for its name.
+        // Slot 5 or an unknown index gives a null ch, which picks nothing.
         switch (selection) //set all the current player vars for this instance
         {
             case 0:
@@ -181,6 +182,8 @@ public class Player4SelectionSquareUpdate : MonoBehaviour
         }
 
 
+        if (ch == null)
+            return;
         GameManager.addCharacter(number, ch);
         selectedFeedback(ch);
         _sounds.PlayOneShot(confirmSound);

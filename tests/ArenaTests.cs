@@ -80,6 +80,15 @@ public class ArenaTests {
 	}
 
 	[Fact]
+	public void ARayIsGoneTwoSecondsAfterItsAttack() {
+		Play.Match();
+		Play.Lines("Fire_P0", "wait 1.9");
+		Assert.Equal(1, Play.Count("Goku Ray(Clone)"));
+		Play.Lines("wait 0.2");
+		Assert.Equal(0, Play.Count("Goku Ray(Clone)"));
+	}
+
+	[Fact]
 	public void PickupsAndChestsComeInTimeAndGiveTheirEffects() {
 		Play.Match();
 		Play.Lines("wait 3.7");

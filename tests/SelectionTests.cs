@@ -86,4 +86,20 @@ public class SelectionTests {
 		Play.Lines("RightControl", "Space");
 		Assert.Equal("base", Play.Scene);
 	}
+
+	[Fact]
+	public void Slot5PicksNothingAndLeavesThePlayerFreeToPickAnother() {
+		Host.Start("Select Players");
+		Play.Lines("Q", "S", "D", "D", "Q", "Space");
+		Assert.Equal(0, GameManager.confirmedPlayers);
+		Assert.Equal("Select Players", Play.Scene);
+		Play.Lines("Q", "W", "Q");
+		Assert.Equal("Deadmau5", GameManager.players[0].name);
+		Assert.Equal(1, GameManager.confirmedPlayers);
+		Play.Lines("E", "E");
+		Assert.Equal(0, GameManager.activePlayers + GameManager.confirmedPlayers);
+		Play.Lines("Q", "Q", "Space");
+		Assert.Equal(1, GameManager.confirmedPlayers);
+		Assert.Equal("base", Play.Scene);
+	}
 }
