@@ -59,22 +59,23 @@ namespace UnityEngine {
 		public static void Frame(float step) {
 			deltaTime = step;
 			time += step;
+			// Objects are only removed at the frame's end, so all of these stay live through it.
 			GameObject[] objects = live.ToArray();
 			MonoBehaviour[] behaviours = objects.SelectMany(go => go.components.OfType<MonoBehaviour>()).ToArray();
 			foreach (MonoBehaviour b in behaviours)
-				if (!b.started && b.enabled && !b.gameObject.destroyed) {
+				if (!b.started && b.enabled) {
 					b.started = true;
 					Send(b, "Start");
 				}
 			foreach (MonoBehaviour b in behaviours)
-				if (b.started && b.enabled && !b.gameObject.destroyed)
+				if (b.started && b.enabled)
 					Send(b, "Update");
 			foreach (MonoBehaviour b in behaviours)
 				foreach (Routine r in b.routines.ToArray())
-					if (!b.gameObject.destroyed && time + 1e-6 >= r.resumeAt && !Advance(b, r))
+					if (time + 1e-6 >= r.resumeAt && !Advance(b, r))
 						b.routines.Remove(r);
 			foreach (MonoBehaviour b in behaviours)
-				if (b.started && b.enabled && !b.gameObject.destroyed)
+				if (b.started && b.enabled)
 					Send(b, "LateUpdate");
 			Contacts(objects);
 			foreach (GameObject go in live.Where(go => go.dying).ToArray())
@@ -87,7 +88,7 @@ namespace UnityEngine {
 		/// <summary>Boxes of objects that were in the scene at the frame's start and begin to overlap now.</summary>
 		private static void Contacts(GameObject[] objects) {
 			BoxCollider2D[] boxes = objects.Select(go => go.GetComponent<BoxCollider2D>())
-				.Where(box => box != null && box.enabled && !box.gameObject.destroyed && !box.gameObject.dying).ToArray();
+				.Where(box => box != null && box.enabled).ToArray();
 			HashSet<(GameObject, GameObject)> now = new HashSet<(GameObject, GameObject)>();
 			for (int i = 0; i < boxes.Length; i++)
 				for (int j = i + 1; j < boxes.Length; j++) {
