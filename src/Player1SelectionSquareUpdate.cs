@@ -46,6 +46,7 @@ public class Player1SelectionSquareUpdate : MonoBehaviour {
                 // The shared player count is raised on join and lowered in deactivate, so every
                 // join must pair with exactly one leave.
                 GameManager.activePlayers++;
+                selection = 0; // each join scans from the first slot
                 Color c = GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color;
                 // Skips slots already coloured by other players; selection is never wrapped here,
                 // so if slots 0 to 5 are all taken it runs past 5 and Find gets a name with no

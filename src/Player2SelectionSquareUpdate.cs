@@ -39,6 +39,7 @@ public class Player2SelectionSquareUpdate : MonoBehaviour
             {
                 isActivated = true;
                 GameManager.activePlayers++;
+                selection = 0; // each join scans from the first slot
                 Color c = GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color;
                 // Scans for the first free slot; with no free slot it runs past 5 and Find gets a
                 // missing name.

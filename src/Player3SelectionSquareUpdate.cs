@@ -48,6 +48,7 @@ public class Player3SelectionSquareUpdate : MonoBehaviour
             {
                 isActivated = true;
                 GameManager.activePlayers++;
+                selection = 0; // each join scans from the first slot
                 Color c = GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color;
                 // Finds the first free slot on join; with all six taken it runs past 5 and Find
                 // gets a missing name.

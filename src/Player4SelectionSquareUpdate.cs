@@ -44,6 +44,7 @@ public class Player4SelectionSquareUpdate : MonoBehaviour
             {
                 isActivated = true;
                 GameManager.activePlayers++;
+                selection = 0; // each join scans from the first slot
                 Color c = GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color;
                 // First free slot on join; with none free it runs past slot 5.
                 while (c.a != 0) //ignore all the positions that are not empty for this instance.

@@ -17,11 +17,11 @@ public class SelectionTests {
 	}
 
 	[Theory]
-	[InlineData(1, "Q", "E")]
-	[InlineData(2, "RightControl", "RightShift")]
-	[InlineData(3, "Joystick1Button0", "Joystick1Button1")]
-	[InlineData(4, "Joystick2Button0", "Joystick2Button1")]
-	public void EachPlayerJoinsOnTheFirstFreeSlotAndLeaves(int player, string join, string leave) {
+	[InlineData(1, "Q", "E", "A")]
+	[InlineData(2, "RightControl", "RightShift", "LeftArrow")]
+	[InlineData(3, "Joystick1Button0", "Joystick1Button1", "Hor_P2=-1,Hor_P2=0")]
+	[InlineData(4, "Joystick2Button0", "Joystick2Button1", "Hor_P3=-1,Hor_P3=0")]
+	public void EachPlayerJoinsOnTheFirstFreeSlotAndLeaves(int player, string join, string leave, string moveToSlot5) {
 		Host.Start("Select Players");
 		string idle = Play.Text("Player " + player + " Text").text;
 		Play.Lines(player == 1 ? "RightControl" : "Q", join);
@@ -34,6 +34,11 @@ public class SelectionTests {
 		Assert.Equal(idle, Play.Text("Player " + player + " Text").text);
 		Assert.Equal(0, Play.Slot(1).a);
 		Assert.Equal(1, GameManager.activePlayers);
+		Play.Lines(join, "wait 0.2");
+		Play.Lines(moveToSlot5.Split(','));
+		Assert.Equal(colour, Play.Slot(5));
+		Play.Lines(leave, join);
+		Assert.Equal(colour, Play.Slot(1));
 	}
 
 	[Fact]

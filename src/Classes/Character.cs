@@ -30,6 +30,7 @@ public class Character {
 			this.type = type;
 			this.imageReferenceInArray = imageRef;
 			this.attackDelay = attackDelay;
+			this.waitBetweenAttacks = waitBetweenAttacks;
 		}
 
 		public void decreaseLifeBy(float decrease) {
