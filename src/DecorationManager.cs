@@ -38,9 +38,9 @@ public class DecorationManager : MonoBehaviour {
 		float lowerX = Random.Range(-arenaHorLimitOuter, -arenaHorLimitInner);
 		float upperY = Random.Range(arenaVerLimitInner, arenaVerLimitOuter);
 		float lowerY = Random.Range(-arenaVerLimitOuter, -arenaVerLimitInner);
-		Vector3 random1 = new Vector3(Random.Range(0,2) != 0 ? lowerX : upperX, Random.Range(-arenaVerLimitOuter, arenaVerLimitOuter), 1);
-		Vector3 random2 = new Vector3(Random.Range(-arenaHorLimitOuter, arenaHorLimitOuter), Random.Range(0,2)!=0 ? lowerY : upperY, 1);
+		Vector3 onSideStrip = new Vector3(Random.Range(0,2) != 0 ? lowerX : upperX, Random.Range(-arenaVerLimitOuter, arenaVerLimitOuter), 1);
+		Vector3 onTopOrBottomStrip = new Vector3(Random.Range(-arenaHorLimitOuter, arenaHorLimitOuter), Random.Range(0,2)!=0 ? lowerY : upperY, 1);
 
-		return Random.Range(0,2) != 0 ? random2 : random1;
+		return Random.Range(0,2) != 0 ? onTopOrBottomStrip : onSideStrip;
 	}
 }

@@ -12,11 +12,11 @@ public class SpawnPointsManager : MonoBehaviour {
 		// nothing.
 		for( int i = 0; i < 4; i++ )
 		{
-			Classes.Character allo = GameManager.players[i];
-			if( allo != null  )
+			Classes.Character character = GameManager.players[i];
+			if( character != null  )
 			{
 				// The prefab is loaded by the character's name and must sit under Resources.
-				GameObject player = (GameObject)Instantiate( Resources.Load( allo.name ), spawnPoints[i].transform.position, Quaternion.identity);
+				GameObject player = (GameObject)Instantiate( Resources.Load( character.name ), spawnPoints[i].transform.position, Quaternion.identity);
 				player.GetComponent<AttackAlt>().indexOfMe = i;
 				player.GetComponent<Movement>().indexOfMe = i;
 				// The index is set before updateMeData so each fighter loads its own slot's data.
