@@ -96,33 +96,32 @@ public class Player1SelectionSquareUpdate : MonoBehaviour {
         }
         else if (isActivated == true && hasSelected == false)
         {
-            int x = 0;
-            int y = 0;
+            int vertical = 0;
+            int horizontal = 0;
 
 
             if (Input.GetKeyDown(KeyCode.A))
             {
-                // A and D feed y, which drives nextH; W and S feed x, which drives nextV.
-                y = -1;
+                horizontal = -1;
             }
 
             if (Input.GetKeyDown(KeyCode.D))
             {
-                y = 1;
+                horizontal = 1;
             }
 
             if (Input.GetKeyDown(KeyCode.W))
             {
-                x = 1;
+                vertical = 1;
             }
 
             if (Input.GetKeyDown(KeyCode.S))
             {
-                x = -1;
+                vertical = -1;
             }
 
 
-            if(x != 0)
+            if(vertical != 0)
             {
                 // Clear the old slot before searching, otherwise the loop would see its own colour
                 // as taken and skip back over it.
@@ -131,7 +130,7 @@ public class Player1SelectionSquareUpdate : MonoBehaviour {
                 // Keeps stepping until a slot with alpha 0 is found; if none is free the loop
                 // never ends.
                 do {
-                    selection = nextV(selection, x);
+                    selection = nextV(selection, vertical);
 
                     
                     c = GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color;
@@ -142,13 +141,13 @@ public class Player1SelectionSquareUpdate : MonoBehaviour {
                 
             }
 
-            if(y != 0)
+            if(horizontal != 0)
             {
                 GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
                 Color c;
                 do
                 {
-                    selection = nextH(selection, y);
+                    selection = nextH(selection, horizontal);
                     c = GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color;
                 }
                 while (c.a != 0);

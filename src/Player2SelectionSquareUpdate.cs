@@ -82,32 +82,32 @@ public class Player2SelectionSquareUpdate : MonoBehaviour
         }
         else if (isActivated == true && hasSelected == false)
         {
-            int x = 0;
-            int y = 0;
+            int vertical = 0;
+            int horizontal = 0;
 
 
             if (Input.GetKeyDown(KeyCode.LeftArrow))
             {
-                y = -1;
+                horizontal = -1;
             }
 
             if (Input.GetKeyDown(KeyCode.RightArrow))
             {
-                y = 1;
+                horizontal = 1;
             }
 
             if (Input.GetKeyDown(KeyCode.UpArrow))
             {
-                x = 1;
+                vertical = 1;
             }
 
             if (Input.GetKeyDown(KeyCode.DownArrow))
             {
-                x = -1;
+                vertical = -1;
             }
 
 
-            if (x != 0)
+            if (vertical != 0)
             {
                 // Clear the current slot first so the vacancy search doesn't count it as taken.
                 GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
@@ -115,7 +115,7 @@ public class Player2SelectionSquareUpdate : MonoBehaviour
                 // Loops until a slot with alpha 0 turns up; with none free it never stops.
                 do
                 {
-                    selection = nextV(selection, x);
+                    selection = nextV(selection, vertical);
 
 
                     c = GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color;
@@ -126,13 +126,13 @@ public class Player2SelectionSquareUpdate : MonoBehaviour
 
             }
 
-            if (y != 0)
+            if (horizontal != 0)
             {
                 GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
                 Color c;
                 do
                 {
-                    selection = nextH(selection, y);
+                    selection = nextH(selection, horizontal);
                     c = GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color;
                 }
                 while (c.a != 0);

@@ -91,14 +91,14 @@ public class Player3SelectionSquareUpdate : MonoBehaviour
         }
         else if (isActivated == true && hasSelected == false)
         {
-            int x = 0;
-            int y = 0;
+            int vertical = 0;
+            int horizontal = 0;
   
             // GetAxisRaw is polled every frame, not on press, so only the time check stops a held
             // stick from moving each frame.
             if (Input.GetAxisRaw("Hor_P2") == -1 && Time.time - lastTimeInputCheck > inputDelay)
             {
-                y = -1;
+                horizontal = -1;
                 // Each accepted direction resets the timer, so later checks in this same frame
                 // fail and at most one direction is taken.
                 lastTimeInputCheck = Time.time;
@@ -106,25 +106,24 @@ public class Player3SelectionSquareUpdate : MonoBehaviour
 
             if (Input.GetAxisRaw("Hor_P2") == 1 && Time.time - lastTimeInputCheck > inputDelay)
             {
-                y = 1;
+                horizontal = 1;
                 lastTimeInputCheck = Time.time;
             }
 
-            // Vertical axis at +1 sets x, which drives nextV.
             if (Input.GetAxisRaw("Ver_P2") == 1 && Time.time - lastTimeInputCheck > inputDelay)
             {
-                x = 1;
+                vertical = 1;
                 lastTimeInputCheck = Time.time;
             }
 
             if (Input.GetAxisRaw("Ver_P2") == -1 && Time.time - lastTimeInputCheck > inputDelay)
             {
-                x = -1;
+                vertical = -1;
                 lastTimeInputCheck = Time.time;
             }
 
 
-            if (x != 0)
+            if (vertical != 0)
             {
                 // Clears the current slot before the search so it does not count as taken.
                 GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
@@ -132,7 +131,7 @@ public class Player3SelectionSquareUpdate : MonoBehaviour
                 // Searches until a free slot turns up; it never ends when none is free.
                 do
                 {
-                    selection = nextV(selection, x);
+                    selection = nextV(selection, vertical);
 
 
                     c = GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color;
@@ -143,13 +142,13 @@ public class Player3SelectionSquareUpdate : MonoBehaviour
                 
             }
 
-            if (y != 0)
+            if (horizontal != 0)
             {
                 GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
                 Color c;
                 do
                 {
-                    selection = nextH(selection, y);
+                    selection = nextH(selection, horizontal);
                     c = GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color;
                 }
                 while (c.a != 0);

@@ -86,14 +86,14 @@ public class Player4SelectionSquareUpdate : MonoBehaviour
         }
         else if (isActivated == true && hasSelected == false)
         {
-            int x = 0;
-            int y = 0;
+            int vertical = 0;
+            int horizontal = 0;
 
 
             // Held axes read every frame; the timer alone limits how fast the cursor moves.
             if (Input.GetAxisRaw("Hor_P3") == -1 && Time.time - lastTimeInputCheck > inputDelay)
             {
-                y = -1;
+                horizontal = -1;
                 // Resetting the timer stops the other directions checked this frame from also
                 // being taken.
                 lastTimeInputCheck = Time.time;
@@ -101,24 +101,24 @@ public class Player4SelectionSquareUpdate : MonoBehaviour
 
             if (Input.GetAxisRaw("Hor_P3") == 1 && Time.time - lastTimeInputCheck > inputDelay)
             {
-                y = 1;
+                horizontal = 1;
                 lastTimeInputCheck = Time.time;
             }
 
             if (Input.GetAxisRaw("Ver_P3") == 1 && Time.time - lastTimeInputCheck > inputDelay)
             {
-                x = 1;
+                vertical = 1;
                 lastTimeInputCheck = Time.time;
             }
 
             if (Input.GetAxisRaw("Ver_P3") == -1 && Time.time - lastTimeInputCheck > inputDelay)
             {
-                x = -1;
+                vertical = -1;
                 lastTimeInputCheck = Time.time;
             }
 
 
-            if (x != 0)
+            if (vertical != 0)
             {
                 // Clears the current slot before searching so it doesn't count as taken.
                 GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
@@ -126,7 +126,7 @@ public class Player4SelectionSquareUpdate : MonoBehaviour
                 // Loops until a free slot is found; it never ends when none is free.
                 do
                 {
-                    selection = nextV(selection, x);
+                    selection = nextV(selection, vertical);
 
 
                     c = GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color;
@@ -137,13 +137,13 @@ public class Player4SelectionSquareUpdate : MonoBehaviour
 
             }
 
-            if (y != 0)
+            if (horizontal != 0)
             {
                 GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
                 Color c;
                 do
                 {
-                    selection = nextH(selection, y);
+                    selection = nextH(selection, horizontal);
                     c = GameObject.Find(selection.ToString()).GetComponent<SpriteRenderer>().color;
                 }
                 while (c.a != 0);
