@@ -101,6 +101,9 @@ public class ArenaTests {
 		Assert.Equal(1, Play.Count("Chest(Clone)"));
 
 		BonusManager manager = GameObject.FindObjectOfType<BonusManager>();
+		// Random spawns stop here, so only the pickups placed below change the count.
+		UnityEngine.Object.Destroy(manager.gameObject);
+		Play.Lines("wait 0.04");
 		Character goku = GameManager.players[0];
 		Vector3 spot = GameObject.Find("Goku(Clone)").transform.position;
 		int before = Pickups();
