@@ -33,10 +33,9 @@ public class FinalScreen : MonoBehaviour {
     }
 
 	void Update () {
-        int activePlayers = GameManager.activePlayers;
         // This stays true on every frame after the end, so a fresh coroutine starts each frame;
         // each one only re-shows the same winner.
-        if (activePlayers == 1) {
+        if (GameManager.activePlayers == 1) {
 			gameEnd = true;
 			findWinner();
 			StartCoroutine(GameOverScreenDelayed(2));

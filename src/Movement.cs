@@ -55,7 +55,7 @@ public class Movement : MonoBehaviour
 		_renderer = GetComponent<SpriteRenderer>();
 		_animator = GetComponent<Animator>();
 		_audioSource = gameObject.AddComponent<AudioSource>();
-        BonusClip = (AudioClip)(Resources.Load("Bonus"));
+        BonusClip = (AudioClip)Resources.Load("Bonus");
         deathObj = GameObject.Find("DeathPlayer").GetComponent<AudioSource>();
         DeathAudioClip = (AudioClip)Resources.Load("Death");
         MalusClip = (AudioClip)Resources.Load("Malus");
@@ -107,9 +107,8 @@ public class Movement : MonoBehaviour
 					_animator.SetBool ("isRunning", false);
 				}
 			} else {
-				float currentTimestamp = Time.time;
 				// After an attack, movement unlocks at 0.7 s, measured from lockMove.
-				if (currentTimestamp - time >= 0.7f) {
+				if (Time.time - time >= 0.7f) {
 					locked = false;
 				}
 			}
